@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GreetPage
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AppProperties : ContentPage
+    {
+        public AppProperties()
+        {
+            InitializeComponent();
+
+            // The table cells bind to the App's Title and NotificationEnabled, so edits land in
+            // its Properties.
+            BindingContext = App.Current;
+            try
+            {
+                WriteFile();
+            }
+            catch (Exception e)
+            {
+                ErrorLabel.Text += (e.InnerException ?? e).Message;
+            }
+        }
+
+        public void WriteFile()
+        {
+            var filen = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "temp.txt");
+            File.WriteAllText(filen, "44" + DateTime.Now.ToString());
+            ErrorLabel.Text = (File.ReadAllLines(filen)[0]);
+            File.Delete(filen);
+            // Appends the result of File.Exists, which is False when the delete succeeded.
+            ErrorLabel.Text += File.Exists(filen);
+        }
+    }
+}
