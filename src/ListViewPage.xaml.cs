@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 namespace GreetPage
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("ListViewPage.xaml")]
     public partial class ListViewPage : ContentPage
     {
         ObservableCollection<Contact> _contacts;

@@ -12,7 +12,7 @@ namespace GreetPage
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RESTApi : ContentPage
     {
-        const string Url = "https://jsonplaceholder.typicode.com/posts";
+        static readonly string Url = Environment.GetEnvironmentVariable("POSTS_URL") ?? "https://jsonplaceholder.typicode.com/posts";
         ObservableCollection<Post> _posts;
         HttpClient _client = new HttpClient();
 
