@@ -14,13 +14,13 @@ namespace GreetPage.MovieService
     /// </summary>
     public class MovieSearchService : IMovieSearch
     {
-        readonly string _url = Environment.GetEnvironmentVariable("TMDB_URL") ?? "https://api.themoviedb.org/3";
-        readonly string _apiKey = Environment.GetEnvironmentVariable("TMDB_API_KEY");
         HttpClient _client = new HttpClient();
 
         public async Task<IEnumerable<Movie>> FindMoviesByNameAsync(string name)
         {
-            string rawData = await _client.GetStringAsync(_url + "/search/movie?api_key=" + _apiKey + "&query=" + Uri.EscapeDataString(name));
+            var url = Environment.GetEnvironmentVariable("TMDB_URL") ?? "https://api.themoviedb.org/3";
+            var apiKey = Environment.GetEnvironmentVariable("TMDB_API_KEY");
+            string rawData = await _client.GetStringAsync(url + "/search/movie?api_key=" + apiKey + "&query=" + Uri.EscapeDataString(name));
 
             return JObject.Parse(rawData)["results"].ToObject<List<Movie>>();
         }

@@ -17,7 +17,6 @@ namespace GreetPage.FormsHost
         static readonly Screen _screen = new Screen();
         static readonly AutoResetEvent _ready = new AutoResetEvent(false);
         static App _app;
-        static Page _shown;
         static string _lastScreen;
         static bool _mustShow;
         static ActionSheetArguments _actionSheet;
@@ -36,20 +35,35 @@ namespace GreetPage.FormsHost
                 Console.WriteLine("Action sheet \"" + sheet.Title + "\": " + string.Join(", ", buttons) + " (type one)");
                 _actionSheet = sheet;
             });
-            _mainThread.Post(_ => Start(args), null);
+            _mainThread.Post(_ => _app = Start(args), null);
             new Thread(ReadCommands) { IsBackground = true }.Start();
             _mainThread.Run(WhenIdle);
         }
 
-        static void Start(string[] args)
+        /// <summary>
+        /// Starts the app as the phone does; a page's class name in args shows that page instead.
+        /// </summary>
+        public static App Start(string[] args)
         {
-            _app = new App();
+            var app = new App();
             if (args.Length > 0)
             {
                 var page = typeof(App).Assembly.GetType("GreetPage." + args[0], true);
-                _app.MainPage = new NavigationPage((Page)Activator.CreateInstance(page));
+                app.MainPage = new NavigationPage((Page)Activator.CreateInstance(page));
             }
-            _app.SendStart();
+            app.SendStart();
+            return app;
+        }
+
+        /// <summary>
+        /// The page on top, shown to the user: alerts may come and it has appeared.
+        /// </summary>
+        public static Page Show(App app)
+        {
+            var page = app.MainPage is NavigationPage navigation ? navigation.CurrentPage : app.MainPage;
+            page.IsPlatformEnabled = true;
+            page.SendAppearing();
+            return page;
         }
 
         static void ReadCommands()
@@ -68,19 +82,12 @@ namespace GreetPage.FormsHost
         }
 
         /// <summary>
-        /// Shows a newly current page to the app, prints the screen when it changed or a command
+        /// Shows the page on top, prints the screen when it changed or a command
         /// asked, and lets the next command in once the app waits for the user.
         /// </summary>
         static void WhenIdle()
         {
-            var page = _app.MainPage is NavigationPage navigation ? navigation.CurrentPage : _app.MainPage;
-            if (page != _shown)
-            {
-                _shown = page;
-                page.IsPlatformEnabled = true;
-                page.SendAppearing();
-            }
-            var screen = _screen.Render(page);
+            var screen = _screen.Render(Show(_app));
             if (screen != _lastScreen || _mustShow)
             {
                 Console.Write(screen);

@@ -85,7 +85,10 @@ namespace GreetPage.FormsHost
             }
         }
 
-        static string RowText(Cell cell)
+        /// <summary>
+        /// The texts that a list's row shows.
+        /// </summary>
+        public static string RowText(Cell cell)
         {
             if (cell is TextCell textCell)
             {

@@ -1,0 +1,60 @@
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using Xunit;
+
+namespace GreetPage.Tests
+{
+    public class MovieSearchTests
+    {
+        [Fact]
+        public async Task NameLongerThanSixCharactersListsTheMatchingMovies()
+        {
+            var page = Phone.Start();
+            var list = Phone.Find<ListView>(page);
+
+            Phone.Find<SearchBar>(page).Text = "back to the future";
+
+            await Phone.WaitFor(() => list.ItemsSource != null);
+            Assert.Equal(new[]
+            {
+                "https://image.tmdb.org/t/p/w185_and_h278_bestv2/btf1.jpg | Back to the Future | 1985-07-03",
+                "https://image.tmdb.org/t/p/w185_and_h278_bestv2/btf2.jpg | Back to the Future Part II | 1989-11-22",
+                "https://image.tmdb.org/t/p/w185_and_h278_bestv2/btf3.jpg | Back to the Future Part III | 1990-05-25"
+            }, Phone.Rows(list));
+            Assert.False(Phone.Find<ActivityIndicator>(page).IsRunning);
+        }
+
+        [Fact]
+        public void SixCharactersOrFewerStartNoSearch()
+        {
+            var page = Phone.Start();
+
+            Phone.Find<SearchBar>(page).Text = "Jurass";
+
+            Assert.False(Phone.Find<ActivityIndicator>(page).IsRunning);
+            Assert.Null(Phone.Find<ListView>(page).ItemsSource);
+        }
+
+        [Fact]
+        public async Task FailedSearchShowsAnAlertAndStopsTheSpinner()
+        {
+            var page = Phone.Start();
+            var spinner = Phone.Find<ActivityIndicator>(page);
+            var url = Environment.GetEnvironmentVariable("TMDB_URL");
+            Environment.SetEnvironmentVariable("TMDB_URL", "http://127.0.0.1:1/3");
+            try
+            {
+                Phone.Find<SearchBar>(page).Text = "Jurassic Park";
+                Assert.True(spinner.IsRunning);
+
+                await Phone.WaitFor(() => Phone.Alerts.Contains("Error: Unable to retrieve movies"));
+                Assert.False(spinner.IsRunning);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TMDB_URL", url);
+            }
+        }
+    }
+}
