@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using GreetPage.FormsHost;
 using Xamarin.Forms;
 using Xunit;
 
@@ -105,7 +106,7 @@ namespace GreetPage.Tests
         {
             var page = Phone.Start("AbsolutePage");
 
-            var texts = Screen(page).OfType<Label>().Select(l => l.Text);
+            var texts = Screen.Elements(page).OfType<Label>().Select(l => l.Text);
 
             Assert.Equal(new[] { "Relax", "Profile", "Meditate", "Themes" }, texts);
         }
@@ -115,16 +116,11 @@ namespace GreetPage.Tests
         {
             var page = Phone.Start("ResourceDictPage");
 
-            var buttons = Screen(page).OfType<Button>().ToArray();
+            var buttons = Screen.Elements(page).OfType<Button>().ToArray();
 
             Assert.Equal(new[] { "Login", "Register" }, buttons.Select(b => b.Text));
             Assert.All(buttons, b => Assert.Equal(Color.Gray, b.BackgroundColor));
             Assert.All(buttons, b => Assert.Equal(30, b.CornerRadius));
-        }
-
-        static IEnumerable<Element> Screen(Page page)
-        {
-            return FormsHost.Screen.Elements(page);
         }
     }
 }

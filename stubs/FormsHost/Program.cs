@@ -153,11 +153,11 @@ namespace GreetPage.FormsHost
                     case "show":
                         break;
                     default:
-                        Console.WriteLine("Commands: type N text, click N, slide N value, toggle N, tap N row, menu N row Action, refresh N, back, show, quit");
+                        Console.WriteLine("Commands: see README.md");
                         break;
                 }
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is NullReferenceException || e is InvalidOperationException)
+            catch (Exception e)
             {
                 Console.WriteLine("Cannot do \"" + command + "\": " + e.Message);
             }
