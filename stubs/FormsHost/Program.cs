@@ -69,9 +69,9 @@ namespace GreetPage.FormsHost
         static void ReadCommands()
         {
             string line;
-            while (_ready.WaitOne() && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+            while (_ready.WaitOne() && (line = Console.ReadLine()?.Trim()) != null && line != "quit")
             {
-                var command = line.Trim();
+                var command = line;
                 _mainThread.Post(_ => Execute(command), null);
             }
             _mainThread.Post(_ =>
@@ -82,8 +82,8 @@ namespace GreetPage.FormsHost
         }
 
         /// <summary>
-        /// Shows the page on top, prints the screen when it changed or a command
-        /// asked, and lets the next command in once the app waits for the user.
+        /// Shows the page on top, prints the screen when it changed or a command asked, and lets
+        /// the next command in once the app waits for the user.
         /// </summary>
         static void WhenIdle()
         {

@@ -77,7 +77,7 @@ namespace GreetPage.FormsHost
                 case Image image:
                     return "Image " + (image.Source as UriImageSource)?.Uri;
                 case ActivityIndicator spinner:
-                    return spinner.IsRunning ? "(busy)" : null;
+                    return spinner.IsRunning ? "ActivityIndicator running" : null;
                 case ListView list:
                     return "List" + string.Concat(list.TemplatedItems.Select((cell, row) => "\n    row " + (row + 1) + ": " + RowText(cell)));
                 default:
