@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -23,7 +23,7 @@ namespace GreetPage.Tests
     /// </summary>
     public static class Phone
     {
-        public static readonly List<string> Alerts = new List<string>();
+        public static readonly ConcurrentQueue<string> Alerts = new ConcurrentQueue<string>();
         public static readonly string ServerUrl;
         public static string ActionSheetChoice;
 
@@ -32,10 +32,7 @@ namespace GreetPage.Tests
             PlatformServices.Init(Directory.CreateTempSubdirectory().FullName);
             MessagingCenter.Subscribe<Page, AlertArguments>(Alerts, Page.AlertSignalName, (page, alert) =>
             {
-                lock (Alerts)
-                {
-                    Alerts.Add(alert.Title + ": " + alert.Message);
-                }
+                Alerts.Enqueue(alert.Title + ": " + alert.Message);
                 alert.SetResult(false);
             });
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(Alerts, Page.ActionSheetSignalName, (page, sheet) => sheet.SetResult(ActionSheetChoice));
@@ -67,10 +64,7 @@ namespace GreetPage.Tests
         /// </summary>
         public static App Launch(params string[] args)
         {
-            lock (Alerts)
-            {
-                Alerts.Clear();
-            }
+            Alerts.Clear();
             return FormsHost.Program.Start(args);
         }
 

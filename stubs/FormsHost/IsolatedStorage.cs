@@ -17,23 +17,23 @@ namespace GreetPage.FormsHost
 
         public Task CreateDirectoryAsync(string path)
         {
-            Directory.CreateDirectory(Path.Combine(_folder, path));
+            Directory.CreateDirectory(FullPath(path));
             return Task.CompletedTask;
         }
 
         public Task<bool> GetDirectoryExistsAsync(string path)
         {
-            return Task.FromResult(Directory.Exists(Path.Combine(_folder, path)));
+            return Task.FromResult(Directory.Exists(FullPath(path)));
         }
 
         public Task<bool> GetFileExistsAsync(string path)
         {
-            return Task.FromResult(File.Exists(Path.Combine(_folder, path)));
+            return Task.FromResult(File.Exists(FullPath(path)));
         }
 
         public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
         {
-            return Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Path.Combine(_folder, path))));
+            return Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(FullPath(path))));
         }
 
         public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
@@ -43,7 +43,12 @@ namespace GreetPage.FormsHost
 
         public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
         {
-            return Task.FromResult<Stream>(new FileStream(Path.Combine(_folder, path), mode, access, share));
+            return Task.FromResult<Stream>(new FileStream(FullPath(path), mode, access, share));
+        }
+
+        string FullPath(string path)
+        {
+            return Path.Combine(_folder, path);
         }
     }
 }
