@@ -68,7 +68,7 @@ namespace GreetPage
 
         void listView_Refresh(object sender, EventArgs e1)
         {
-            listView.ItemsSource = GetContacts();
+            listView.ItemsSource = _contacts = new ObservableCollection<Contact>(GetContacts());
             // Pull-to-refresh keeps its spinner showing until EndRefresh is called, so this must
             // follow the reload.
             listView.EndRefresh();
@@ -76,7 +76,7 @@ namespace GreetPage
 
         void search_TextChanged(object sender, TextChangedEventArgs e)
         {
-            listView.ItemsSource = GetContacts(e.NewTextValue);
+            listView.ItemsSource = _contacts = new ObservableCollection<Contact>(GetContacts(e.NewTextValue));
         }
 
     }

@@ -19,8 +19,8 @@ namespace GreetPage
         }
 
         /// <summary>
-        /// Runs on every keystroke; several searches can be in flight at once, and whichever
-        /// finishes last sets the list, so results may not match the current text.
+        /// Runs on every keystroke; several searches can be in flight at once, and a search's
+        /// results show only while the text is still the one it searched for.
         /// </summary>
         private async void search_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -33,9 +33,13 @@ namespace GreetPage
                     spinner.IsVisible = true;
                     spinner.IsRunning = true;
 
-                    var result = await _movieSearch.FindMoviesByNameAsync(search.Text);
+                    var text = search.Text;
+                    var result = await _movieSearch.FindMoviesByNameAsync(text);
 
-                    MovieResultView.ItemsSource = result;
+                    if (text == search.Text)
+                    {
+                        MovieResultView.ItemsSource = result;
+                    }
                 }
                 catch (Exception ex)
                 {

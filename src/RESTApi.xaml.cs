@@ -12,7 +12,7 @@ namespace GreetPage
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RESTApi : ContentPage
     {
-        static readonly string Url = Environment.GetEnvironmentVariable("POSTS_URL") ?? "https://jsonplaceholder.typicode.com/posts";
+        static string Url => Environment.GetEnvironmentVariable("POSTS_URL") ?? "https://jsonplaceholder.typicode.com/posts";
         ObservableCollection<Post> _posts;
         HttpClient _client = new HttpClient();
 
@@ -23,25 +23,35 @@ namespace GreetPage
 
         protected override async void OnAppearing()
         {
-            // GET Method #1 (using HttpClient)
+            try
+            {
+                // GET Method #1 (using HttpClient)
                 string rawData = await _client.GetStringAsync (Url);
-            // GET Method #4 (using HttpClient, wait)
+                // GET Method #4 (using HttpClient, wait)
                 var response = _client.GetAsync (Url).Result;
                 var rawData2 = response.Content;
 
-            List<Post> posts = JsonConvert.DeserializeObject<List<Post>> (rawData);
+                List<Post> posts = JsonConvert.DeserializeObject<List<Post>> (rawData);
 
-            // Wrapping the posts in an ObservableCollection lets the Insert and Remove calls in
-            // the button handlers refresh the bound list without setting ItemsSource again.
-            _posts = new ObservableCollection<Post> (posts);
+                // Wrapping the posts in an ObservableCollection lets the Insert and Remove calls in
+                // the button handlers refresh the bound list without setting ItemsSource again.
+                _posts = new ObservableCollection<Post> (posts);
 
-            postListView.ItemsSource = _posts;
+                postListView.ItemsSource = _posts;
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Error", "Unable to retrieve posts", "OK");
+            }
 
             base.OnAppearing ();
         }
 
         void OnAdd (object sender, EventArgs e)
         {
+            if (_posts == null)
+                return;
+
             var newPost = new Post {
                 Title = "Title " + DateTime.Now.Ticks
             };

@@ -37,9 +37,13 @@ namespace GreetPage.Tests
             Assert.Equal(new[] { "Alex", "Sam", "Robin" }, Names(list));
 
             search.Text = "Sa";
+            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+            Assert.Empty(Names(list));
             ((IListViewController)list).SendRefreshing();
             Assert.Equal(new[] { "Alex", "Sam", "Robin" }, Names(list));
             Assert.False(list.IsRefreshing);
+            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+            Assert.Equal(new[] { "Sam", "Robin" }, Names(list));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -32,14 +33,32 @@ namespace GreetPage.Tests
         }
 
         [Fact]
-        public void UpdateAndDeleteDoNothingBeforeThePostsLoad()
+        public void AddUpdateAndDeleteDoNothingBeforeThePostsLoad()
         {
             var page = ((NavigationPage)Phone.Launch("RESTApi").MainPage).CurrentPage;
 
+            Phone.Click(page, "Add");
             Phone.Click(page, "Update");
             Phone.Click(page, "Delete");
 
             Assert.Null(Phone.Find<ListView>(page).ItemsSource);
+        }
+
+        [Fact]
+        public async Task FailedLoadShowsAnAlert()
+        {
+            var url = Environment.GetEnvironmentVariable("POSTS_URL");
+            Environment.SetEnvironmentVariable("POSTS_URL", "http://127.0.0.1:1/posts");
+            try
+            {
+                Phone.Start("RESTApi");
+
+                await Phone.WaitFor(() => Phone.Alerts.Contains("Error: Unable to retrieve posts"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("POSTS_URL", url);
+            }
         }
     }
 }
