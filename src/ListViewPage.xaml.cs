@@ -26,9 +26,8 @@ namespace GreetPage
         }
         IEnumerable<Contact> GetContacts(string SearchText = null)
         {
-            // Each call builds a fresh three-contact list in a local that hides the field, so the
-            // field collection is left unchanged.
-            var _contacts = new List<Contact>()
+            // Each call builds a fresh three-contact list; the caller decides what to show.
+            var contacts = new List<Contact>()
             {
                 new Contact { Name = "Alex", Details = "", ImageUrl = "https://picsum.photos/400/300?image=1" },
                 new Contact { Name = "Sam", Details = "Hey! Let's talk.", ImageUrl = "https://picsum.photos/400/300?image=2" },
@@ -38,11 +37,11 @@ namespace GreetPage
             // Empty, null or whitespace-only text returns all three contacts unfiltered.
             if (string.IsNullOrWhiteSpace(SearchText))
             {
-                return _contacts;
+                return contacts;
             }
             // Case-sensitive prefix match on Name; for example, "Sa" keeps Sam, while "sa" keeps
             // nothing.
-            return _contacts.Where(x => x.Name.StartsWith(SearchText));
+            return contacts.Where(x => x.Name.StartsWith(SearchText));
         }
         void listView_Selected(object sender, SelectedItemChangedEventArgs e)
         {
@@ -66,7 +65,7 @@ namespace GreetPage
             _contacts.Remove(contact);
         }
 
-        void listView_Refresh(object sender, EventArgs e1)
+        void listView_Refresh(object sender, EventArgs e)
         {
             listView.ItemsSource = _contacts = new ObservableCollection<Contact>(GetContacts());
             // Pull-to-refresh keeps its spinner showing until EndRefresh is called, so this must
