@@ -27,12 +27,12 @@ namespace GreetPage
 
         public void WriteFile()
         {
-            var filen = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "temp.txt");
-            File.WriteAllText(filen, "44" + DateTime.Now.ToString());
-            ErrorLabel.Text = (File.ReadAllLines(filen)[0]);
-            File.Delete(filen);
+            var filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "temp.txt");
+            File.WriteAllText(filePath, "44" + DateTime.Now.ToString());
+            ErrorLabel.Text = File.ReadAllLines(filePath)[0];
+            File.Delete(filePath);
             // Appends the result of File.Exists, which is False when the delete succeeded.
-            ErrorLabel.Text += File.Exists(filen);
+            ErrorLabel.Text += File.Exists(filePath);
         }
     }
 }
