@@ -41,7 +41,7 @@ namespace GreetPage
                         MovieResultView.ItemsSource = result;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     await DisplayAlert("Error", "Unable to retrieve movies", "OK");
                 }
