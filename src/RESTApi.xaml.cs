@@ -25,11 +25,10 @@ namespace GreetPage
         {
             try
             {
-                // GET Method #1 (using HttpClient)
+                // GET (using HttpClient)
                 string rawData = await _client.GetStringAsync (Url);
-                // GET Method #4 (using HttpClient, wait)
-                var response = _client.GetAsync (Url).Result;
-                var rawData2 = response.Content;
+                // GET again (using HttpClient, wait)
+                _client.GetAsync (Url).Wait ();
 
                 List<Post> posts = JsonConvert.DeserializeObject<List<Post>> (rawData);
 
