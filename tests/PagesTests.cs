@@ -15,6 +15,11 @@ namespace GreetPage.Tests
             return ((IEnumerable<Contact>)list.ItemsSource).Select(c => c.Name).ToArray();
         }
 
+        static void DeleteFirstRow(ListView list)
+        {
+            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+        }
+
         [Fact]
         public void ContactsFilterRefreshDeleteAndTap()
         {
@@ -23,7 +28,7 @@ namespace GreetPage.Tests
             var search = Phone.Find<SearchBar>(page);
             Assert.Equal(new[] { "Alex", "Sam" }, Names(list));
 
-            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+            DeleteFirstRow(list);
             Assert.Equal(new[] { "Sam" }, Names(list));
 
             list.NotifyRowTapped(0, null);
@@ -37,12 +42,12 @@ namespace GreetPage.Tests
             Assert.Equal(new[] { "Alex", "Sam", "Robin" }, Names(list));
 
             search.Text = "Sa";
-            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+            DeleteFirstRow(list);
             Assert.Empty(Names(list));
             ((IListViewController)list).SendRefreshing();
             Assert.Equal(new[] { "Alex", "Sam", "Robin" }, Names(list));
             Assert.False(list.IsRefreshing);
-            ((IMenuItemController)list.TemplatedItems[0].ContextActions.First(a => a.Text == "Delete")).Activate();
+            DeleteFirstRow(list);
             Assert.Equal(new[] { "Sam", "Robin" }, Names(list));
         }
 
