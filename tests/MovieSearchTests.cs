@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xunit;
@@ -42,18 +45,29 @@ namespace GreetPage.Tests
         {
             var page = Phone.Start();
             var spinner = Phone.Find<ActivityIndicator>(page);
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
             var url = Environment.GetEnvironmentVariable("TMDB_URL");
-            Environment.SetEnvironmentVariable("TMDB_URL", "http://127.0.0.1:1/3");
+            Environment.SetEnvironmentVariable("TMDB_URL", "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/3");
             try
             {
                 Phone.Find<SearchBar>(page).Text = "Jurassic Park";
                 Assert.True(spinner.IsRunning);
+
+                // The search fails only now, when the server answers with an error.
+                using (var stream = server.AcceptTcpClient().GetStream())
+                {
+                    stream.Read(new byte[4096], 0, 4096);
+                    var answer = Encoding.ASCII.GetBytes("HTTP/1.1 500 Internal Server Error\r\nContent-Length: 0\r\n\r\n");
+                    stream.Write(answer, 0, answer.Length);
+                }
 
                 await Phone.WaitFor(() => Phone.Alerts.Contains("Error: Unable to retrieve movies"));
                 Assert.False(spinner.IsRunning);
             }
             finally
             {
+                server.Stop();
                 Environment.SetEnvironmentVariable("TMDB_URL", url);
             }
         }
